@@ -78,8 +78,7 @@ public static class Program
         Set(fake, "childpositionb1", Make("MoverB", 3, 2));
     }
 
-    // The player sits at y -3 and moves between x -2.5 and 2.5. Hazards fall from y 6 in lanes -2
-    // to 2, each with a wide Score strip 2 above it that reaches the player only once it is past.
+    // Hazards fall in lanes -2 to 2 past the player at y -3; their Score strip follows 2 above.
     static void Game()
     {
         var player = Make("Player", 0, -3);

@@ -216,7 +216,8 @@ public struct Vector3
     public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
     {
         var d = target - current;
-        return d.Length() <= maxDistanceDelta ? target : current + d * (maxDistanceDelta / d.Length());
+        var length = d.Length();
+        return length <= maxDistanceDelta ? target : current + d * (maxDistanceDelta / length);
     }
 }
 

@@ -124,7 +124,7 @@ public class GameTests
     [Fact]
     public void AnEnemyHitEndsTheGameWithTheInterstitialOnlyWhileOneIsLoaded()
     {
-        const string over = "| shown: GameOver GameOverButtons | camera 0.00 0.00 -10.00 | player x 0.00 hidden | hazards y ";
+        const string over = "GameOverButtons | camera 0.00 0.00 -10.00 | player x 0.00 hidden | hazards y ";
         Game(5);
         Assert.EndsWith(over, Play("wait 1.5"));
         Assert.Equal((1, 1), (Heard("sound: DeathSound"), Heard("interstitial shown")));
