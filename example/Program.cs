@@ -1,5 +1,5 @@
-// The start: it builds the three scenes in code, as the engine's scene files would, loads scene 0
-// and plays frames on typed commands.
+// The start: builds the three scenes in code, as scene files would, loads scene 0 and plays frames
+// on typed commands.
 using System;
 using System.Globalization;
 using System.Linq;

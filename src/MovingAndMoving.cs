@@ -42,20 +42,20 @@ public class MovingAndMoving : MonoBehaviour {
         // release keeps the raise.
         if (scorevalue == 40 && vax == 1)
         {
-            tmp = speed2 + 2;
+            tmp = tmp + 2;
             speed2 = speed2 + 2;
             vax--;
         }
         if (scorevalue == 80 && vax2 == 1)
         {
-            tmp = speed2 + 2;
+            tmp = tmp + 2;
             speed2 = speed2 + 2;
             vax2--;
         }
         if (NotTouched == false)
         {
             myrb.transform.position = new Vector2(transform.position.x, transform.position.y);
-            childPosition.localPosition = Vector3.MoveTowards(childPosition.transform.position, nextposition,speed2 * Time.deltaTime);
+            childPosition.localPosition = Vector3.MoveTowards(childPosition.localPosition, nextposition,speed2 * Time.deltaTime);
             // Reaching the end reverses direction. Below 22, each arrival adds 2, so speed from 10
             // reaches 22 after six arrivals.
             if (childPosition.localPosition == nextposition)

@@ -21,7 +21,7 @@ public class MovingDown : MonoBehaviour {
         // 450 it goes 460, 480, 510, 550, 600. A hazard spawned at 30 gets only +20.
         if (obj.GetComponent<MovingAndMoving>().scorevalue % 15 == 0 && obj.GetComponent<MovingAndMoving>().scorevalue <= 75 &&!visited)
         {
-            speedEnemy = speedEnemy + (obj.GetComponent<MovingAndMoving>().scorevalue / 15) * 10;
+            speedEnemy = tmp + (obj.GetComponent<MovingAndMoving>().scorevalue / 15) * 10;
             Debug.Log("speed : ");
             Debug.Log(speedEnemy);
             Debug.Log(obj.GetComponent<MovingAndMoving>().scorevalue);

@@ -28,6 +28,7 @@ public class AdManager : MonoBehaviour
       if (Admob.Instance().isInterstitialReady())
         {
             Admob.Instance().showInterstitial();
+            Admob.Instance().loadInterstitial();
         }
     }
 }

@@ -20,7 +20,7 @@ public class FakeMove : MonoBehaviour
     private void FixedUpdate()
     {
         myrb1.transform.position=new Vector2(transform.position.x, transform.position.y);
-        childPosition1.localPosition= Vector3.MoveTowards(childPosition1.transform.position, nextposition1, speed21*Time.deltaTime);
+        childPosition1.localPosition= Vector3.MoveTowards(childPosition1.localPosition, nextposition1, speed21*Time.deltaTime);
         // Unity's Vector3 equality is approximate, and MoveTowards returns the exact target once
         // within one step, so arrival is caught.
         if(childPosition1.localPosition==nextposition1)

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine, not the engine itself: the members that src/ calls, and the least
-// frame loop that runs the scripts (0.02 s frames, box colliders, scene loading).
+// Stand-in for the Unity engine: the members that src/ calls and the least frame loop that runs
+// the scripts (0.02 s frames, box colliders, scene loading).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,7 +45,7 @@ public static class Engine
             scenes[scene = next]();
             next = -1;
         }
-        // Start runs before a behaviour's first update: a new scene is started before it is shown.
+        // Start runs before a behaviour's first update, so a scene starts before it is shown.
         foreach (var b in All<MonoBehaviour>())
             if (!b.started && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
         frame++;

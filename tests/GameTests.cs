@@ -52,6 +52,7 @@ public class GameTests
     {
         Play("wait 6.1");
         var mover = GameObject.Find("MenuMover").GetComponent<FakeMove>();
+        mover.transform.parent = GameObject.Find("MoverB").transform;
         Play("wait 1");
         Assert.Equal((7f, -3f), (mover.speed21, mover.nextposition1.x));
         Play("wait 30");
@@ -62,6 +63,7 @@ public class GameTests
     public void HoldingMovesThePlayerAndStopsTheHazardsReleasingStopsThePlayer()
     {
         var player = Game(3);
+        player.transform.parent = GameObject.Find("EndB").transform;
         Play("wait 0.2", "Touching", "wait 3");
         var hazard = Engine.All<MovingDown>().Single().transform;
         var (x, y) = (player.transform.position.x, hazard.position.y);
@@ -94,7 +96,11 @@ public class GameTests
             Play("wait 0.02");
             return hazard.speedEnemy;
         }
-        Assert.Equal((450f, 460f, 460f, 480f, 520f), (At(14), At(15), At(16), At(30), At(76)));
+        Assert.Equal((450f, 460f, 460f), (At(14), At(15), At(16)));
+        Play("Touching");
+        At(30);
+        Play("notTouching");
+        Assert.Equal((480f, 520f), (hazard.speedEnemy, At(76)));
     }
 
     [Fact]
@@ -104,8 +110,9 @@ public class GameTests
         Assert.Contains("ScoreText: 0 |", Play("wait 1"));
         Assert.Contains("ScoreText: 1 |", Play("wait 0.3"));
         Assert.Equal(1, Heard("sound: ScoreSound"));
+        Play("Touching", "wait 0.5");
         player.scorevalue = 40;
-        Play("wait 0.1", "Touching", "notTouching");
+        Play("wait 0.1", "notTouching");
         Assert.Equal(12, player.speed2);
         player.scorevalue = 80;
         Play("wait 0.1", "Touching", "notTouching");
@@ -122,7 +129,7 @@ public class GameTests
     }
 
     [Fact]
-    public void AnEnemyHitEndsTheGameWithTheInterstitialOnlyWhileOneIsLoaded()
+    public void AnEnemyHitEndsTheGameWithAnInterstitialEachTime()
     {
         const string over = "GameOverButtons | camera 0.00 0.00 -10.00 | player x 0.00 hidden | hazards y ";
         Game(5);
@@ -130,7 +137,7 @@ public class GameTests
         Assert.Equal((1, 1), (Heard("sound: DeathSound"), Heard("interstitial shown")));
         Random.InitState(5);
         Assert.EndsWith(over, Play("PressME", "wait 1.5"));
-        Assert.Equal((2, 1), (Heard("sound: DeathSound"), Heard("interstitial shown")));
+        Assert.Equal((2, 2), (Heard("sound: DeathSound"), Heard("interstitial shown")));
     }
 
     [Fact]
