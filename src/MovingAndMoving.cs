@@ -5,7 +5,6 @@ public class MovingAndMoving : MonoBehaviour {
     public AudioSource EdgeHit;
     public AudioSource aud;
     Rigidbody2D myrb;
-    ScoreCount sc;
     public int scorevalue;
     float speedEgg;
     public GameObject obj;

@@ -8,7 +8,6 @@ public class FakeMove : MonoBehaviour
     private Vector3 A1, B1;
     public Vector3 nextposition1;
     public float speed21 = 6f;
-    private float tmp;
     void Start()
     {
        myrb1=GetComponent<Rigidbody2D>() ;

@@ -79,7 +79,7 @@ public static class Engine
 
     static void Physics()
     {
-        foreach (var rb in All<Rigidbody2D>()) rb.transform.position += (Vector3)rb.velocity * Time.deltaTime;
+        foreach (var rb in All<Rigidbody2D>()) rb.transform.position += rb.velocity * Time.deltaTime;
         var boxes = All<BoxCollider2D>();
         var was = touching;
         touching = new();
