@@ -8,7 +8,7 @@ public class SpawnAndSpawn : MonoBehaviour {
 
     Vector3 EvilTrans;
     int x;
-    bool Sheexo = true; 
+    bool spawnNext = true; 
     public GameObject[] Hazard;
 
 
@@ -18,9 +18,9 @@ public class SpawnAndSpawn : MonoBehaviour {
 
     private void Update()
     {
-        // Only one hazard exists at a time. Spawning clears Sheexo, and an Enemy entering this
+        // Only one hazard exists at a time. Spawning clears spawnNext, and an Enemy entering this
         // trigger sets it again.
-        if(Sheexo == true)
+        if(spawnNext == true)
         {
             if(player.scorevalue <= 50)
             {
@@ -29,7 +29,7 @@ public class SpawnAndSpawn : MonoBehaviour {
                 // 50. Hazard needs ten entries.
                 x = Random.Range(0, 6);
                 Instantiate(Hazard[x], EvilTrans, Evil.transform.rotation);
-                Sheexo = false;
+                spawnNext = false;
 
 
             }
@@ -38,7 +38,7 @@ public class SpawnAndSpawn : MonoBehaviour {
                 x = Random.Range(0, 10);
                 Debug.Log(x);
                 Instantiate(Hazard[x], EvilTrans, Evil.transform.rotation);
-                Sheexo = false;
+                spawnNext = false;
             }
         }
     }
@@ -47,7 +47,7 @@ public class SpawnAndSpawn : MonoBehaviour {
     {
         if (other.tag == "Enemy")
         {
-            Sheexo = true;
+            spawnNext = true;
             // The hazard is removed five seconds after entering.
             Destroy(other.gameObject, 5);
             
