@@ -9,8 +9,8 @@ public class MovingAndMoving : MonoBehaviour {
     float speedEgg;
     public GameObject obj;
     float tmp;
-    int vax = 1;
-    int vax2 = 1;
+    int raise40 = 1;
+    int raise80 = 1;
 
     public bool NotTouched = true;
     public float speed2 = 10;
@@ -37,19 +37,19 @@ public class MovingAndMoving : MonoBehaviour {
 
     private void FixedUpdate()
     {
-        // Each threshold raises speed by 2 once. vax and vax2 latch it, and tmp also moves so a
-        // release keeps the raise.
-        if (scorevalue == 40 && vax == 1)
+        // Each threshold raises speed by 2 once. raise40 and raise80 latch it, and tmp also moves
+        // so a release keeps the raise.
+        if (scorevalue == 40 && raise40 == 1)
         {
             tmp = tmp + 2;
             speed2 = speed2 + 2;
-            vax--;
+            raise40--;
         }
-        if (scorevalue == 80 && vax2 == 1)
+        if (scorevalue == 80 && raise80 == 1)
         {
             tmp = tmp + 2;
             speed2 = speed2 + 2;
-            vax2--;
+            raise80--;
         }
         if (NotTouched == false)
         {
