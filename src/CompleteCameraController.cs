@@ -5,12 +5,12 @@ public class CompleteCameraController : MonoBehaviour
     public GameObject player;
 
     private Vector3 offset;       
-    private Vector3 ffs;
+    private Vector3 position;
     void Start()
     {
         // Only the vertical gap is kept. X and z stay where the camera started.
         offset.y = transform.position.y - player.transform.position.y;
-        ffs = transform.position;
+        position = transform.position;
     }
 
     /// <summary>
@@ -18,7 +18,7 @@ public class CompleteCameraController : MonoBehaviour
     /// </summary>
     void LateUpdate()
     {
-        ffs.y = player.transform.position.y + offset.y;
-        transform.position = ffs;
+        position.y = player.transform.position.y + offset.y;
+        transform.position = position;
     }
 }
